@@ -94,7 +94,7 @@ public class AdsManager : MonoBehaviour
     public void ShowRewarded()
     {
         string zoneId = "rewardedVideoZone";
-        if (Advertisement.isReady())
+        if (Advertisement.IsReady())
         {
             // pause halts the game while the video plays. The outcome is handled in
             // ShowAdsResults.

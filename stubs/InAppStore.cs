@@ -1,0 +1,21 @@
+// Plain stand-in for the platform's in-app store (a billing service, not rebuilt): every purchase
+// answers unpaid. Answer is the store's side of a purchase; only test code replaces it.
+using System;
+using UnityEngine;
+
+namespace InAppBilling
+{
+	public static class Store
+	{
+		public static Func<string, bool> Answer = product => false;
+
+		/// <summary> Asks the store for the product; onPaid is called only when it is paid. </summary>
+		public static void Purchase(string product, Action<string> onPaid)
+		{
+			bool paid = Answer(product);
+			Debug.Log("Store: " + product + (paid ? " paid" : " unpaid"));
+			if (paid)
+				onPaid(product);
+		}
+	}
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CodeStage.AntiCheat.ObscuredTypes;
+using InAppBilling;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary> Each test starts the game from empty prefs, as the example starts it, in English. </summary>
+public abstract class GameTest
+{
+	protected readonly Session game;
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("GAME_PREFS", Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt"));
+		ObscuredPrefs.DeleteAll();
+		CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+		Store.Answer = product => false;
+		Advertisement.SkipNextVideo = false;
+		game = new Session();
+	}
+
+	/// <summary> Runs the commands and returns what the last one printed; no script may throw. </summary>
+	protected string Run(params string[] commands)
+	{
+		string output = string.Empty;
+		foreach (var command in commands)
+		{
+			output = game.Run(command);
+			Assert.DoesNotContain("Exception", output);
+		}
+		return output;
+	}
+
+	protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+	protected static T Field<T>(object target, string name)
+	{
+		for (var t = target.GetType(); t != null; t = t.BaseType)
+			if (t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo f)
+				return (T)f.GetValue(target);
+		throw new MissingFieldException(name);
+	}
+
+	protected static void SetField(object target, string name, object value) =>
+		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+
+	/// <summary> The buttons the last frame drew, by text or style. </summary>
+	protected static bool Shows(string textOrStyle) => Engine.Drawn.Any(i => i.Text == textOrStyle || i.Style == textOrStyle);
+}
