@@ -49,7 +49,8 @@ public class Session
 				Frames(int.Parse(words[1]));
 				break;
 			case "click":
-				var button = Engine.Drawn.LastOrDefault(i => i.Kind == "Button" && (i.Text == rest || i.Style == rest));
+				var button = Engine.Drawn.LastOrDefault(i => i.Kind == "Button" && (i.Text == rest || i.Style == rest))
+					?? Engine.Drawn.LastOrDefault(i => i.Text == rest || i.Style == rest);
 				if (button == null)
 					lines.Add("no button " + rest);
 				else
