@@ -14,7 +14,7 @@ using Xunit;
 /// <summary> Each test starts the game from empty prefs, as the example starts it, in English. </summary>
 public abstract class GameTest
 {
-	protected readonly Session game;
+	protected Session game;
 
 	protected GameTest()
 	{
@@ -36,6 +36,20 @@ public abstract class GameTest
 			Assert.DoesNotContain("Exception", output);
 		}
 		return output;
+	}
+
+	/// <summary> Quits and starts the game again with the prefs as they are. </summary>
+	protected void Restart()
+	{
+		game = new Session();
+		Run("frames 1");
+	}
+
+	/// <summary> Clicks a point of the screen (GUI coordinates) and returns what the next frame shows. </summary>
+	protected string ClickAt(float x, float y)
+	{
+		Engine.Click(new Vector2(x, y));
+		return Run("frames 2");
 	}
 
 	protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();

@@ -579,6 +579,7 @@ namespace SmartLocalization
 					rateGame = true;
 					likeGame = false;
 					AndroidRateUsPopUp pop = AndroidRateUsPopUp.Create(langManager.GetTextValue("txtRateGame"), langManager.GetTextValue("txtRateUs"),rateUrl); 
+					pop.OnComplete += OnRatePopUpClose;
 				}
 			}
 		}
@@ -1385,6 +1386,7 @@ namespace SmartLocalization
 
 
 			carNow = (GameObject)Instantiate(cars[numberCar - 1], respawn.position, respawn.rotation);
+			Messenger<GameObject>.Broadcast("choseCar", carNow);
 			if (i == 1) {
 				carNow.transform.localScale -= new Vector3(0.1f, 0.1f ,0.1f);
 			}
