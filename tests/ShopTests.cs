@@ -1,0 +1,121 @@
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
+using InAppBilling;
+using SmartLocalization;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests : GameTest
+{
+	static bool Spinning => Field<bool>(Find<menuGUI>(), "rotRoulete");
+
+	/// <summary> Balance and log of an "adsAction" broadcast made between frames. </summary>
+	string AdsAction(string action)
+	{
+		Messenger<string>.Broadcast("adsAction", action);
+		return Run("frames 0");
+	}
+
+	[Fact]
+	public void TheTopBarOpensTheCoinShopFromEachScreenAndItsBackReturnsThere()
+	{
+		Run("frames 1");
+		(string open, string shows)[] screens =
+		{
+			("frames 0", "PLAY NOW"), ("click PLAY NOW", "UPGRADE"), ("click NEXT", "CITY"), ("click BACK", "UPGRADE"),
+			("click BACK", "PLAY NOW"), ("click BONUS GAME", "SPIN"), ("click BACK", "PLAY NOW"), ("click DAILY BONUS", "DAY 1"),
+		};
+		foreach (var (open, shows) in screens)
+		{
+			Run(open);
+			string shop = Run("click stlBuyMany");
+			Assert.Contains("Box \"4.99$\" [stlBuyPrice]", shop);
+			Assert.Contains("Box \"1.99$\" [stlBuyPrice]", shop);
+			Assert.Contains("\"" + shows + "\"", Run("click stlBuyManyBack"));
+		}
+	}
+
+	[Fact]
+	public void AllCarsAndNoAdsBuyThroughTheStoreWhichAnswersUnpaid()
+	{
+		ObscuredPrefs.SetInt("Many", 1000);
+		Run("frames 1", "click stlBuyMany");
+		Assert.Contains("Store: allcars unpaid", Run("click All cars"));
+		Assert.Contains("Store: noads unpaid", Run("click No Ads"));
+		Assert.False(ObscuredPrefs.GetBool("carOpen2"));
+		Assert.False(ObscuredPrefs.GetBool("noAds"));
+		Assert.Equal(1000, ObscuredPrefs.GetInt("Many"));
+	}
+
+	[Fact]
+	public void PaidPurchasesAreCreditedSavedAndShown()
+	{
+		Store.Answer = product => true;
+		ObscuredPrefs.SetInt("Many", 1000);
+		ObscuredPrefs.SetInt("ticket", 1);
+		Run("frames 1", "click stlBuyMany");
+		Assert.Contains("Box \"51000\" [stlMany]", Run("click All cars"));
+		Assert.True(new[] { 1, 2, 3 }.All(i => ObscuredPrefs.GetBool("carOpen" + i)));
+		Run("click No Ads", "click stlBuyManyBack", "click BONUS GAME", "click stlEmpty");
+		Assert.True(ObscuredPrefs.GetBool("noAds"));
+		Assert.Equal(4, ObscuredPrefs.GetInt("ticket"));
+		Assert.Equal(4, (int)Find<menuGUI>().ticket);
+
+		Run("click BACK", "click PLAY NOW", "click NEXT", "click CITY", "send beginJob 1");
+		Messenger<string>.Broadcast("buy", "1500k");
+		Assert.Contains("Box \"1551000\" [stlMany]", Run("frames 1"));
+		Assert.Equal(1551000, ObscuredPrefs.GetInt("Many"));
+	}
+
+	[Fact]
+	public void FreeCoinsPayOnlyForAFinishedVideo()
+	{
+		ObscuredPrefs.SetInt("Many", 500);
+		Run("frames 1");
+		var ads = Find<AdsManager>();
+		int finished = 0, skipped = 0;
+		ads.AdFinishedEvent.AddListener(() => finished++);
+		ads.AdSkippedEvent.AddListener(() => skipped++);
+		Run("click stlBuyMany");
+		Assert.Contains("Box \"2500\" [stlMany]", Run("click FREE COINS"));
+		Assert.Equal(1, finished);
+		Assert.Contains("rewardedVideoZone Skipped", Run("skip", "click FREE COINS"));
+		Assert.Equal(2500, ObscuredPrefs.GetInt("Many"));
+		Assert.Equal((1, 1), (ads.finishedCounter, ads.skippedCounter));
+		Assert.Equal(1, skipped);
+	}
+
+	[Fact]
+	public void SpinPlaysAVideoThenTheRouletteTurnsSlowsStopsAndPaysItsPrize()
+	{
+		ObscuredPrefs.SetInt("Many", 0);
+		Random.InitState(9);
+		Run("frames 1", "click BONUS GAME");
+		Assert.Contains("Store: 3tickets unpaid", Run("click stlEmpty"));
+		Assert.Contains("rewardedVideoZone Skipped", Run("skip", "click SPIN"));
+		Assert.False(Spinning);
+
+		Run("click SPIN");
+		Assert.True(Spinning);
+		var menu = Find<menuGUI>();
+		int start = Field<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(menu, "randomGiftStart");
+		float fast = Field<float>(menu, "coofRot");
+		for (int i = 0; i < 100 && Spinning; i++)
+			Run("frames 50");
+		Assert.False(Spinning);
+		Assert.True(Field<float>(menu, "coofRot") < fast);
+		int[] prizes = { 1000, 10000, 2000, 0, 0, 20000 };
+		Assert.Equal(prizes[(start + 3) % 6], ObscuredPrefs.GetInt("Many"));
+		Assert.NotEqual(0, ObscuredPrefs.GetInt("Many"));
+	}
+
+	[Fact]
+	public void InterstitialsRotateAdMobOnTheSecondOfEveryThreeAndNoneWithNoAds()
+	{
+		Run("frames 1");
+		string[] shown = Enumerable.Range(0, 4).Select(_ => AdsAction("show int")).Select(log => log.Contains("AdMob: show interstitial") ? "AdMob" : log.Contains("Unity Ads: show defaultVideoAndPictureZone") ? "Unity" : "none").ToArray();
+		Assert.Equal(new[] { "Unity", "AdMob", "Unity", "Unity" }, shown);
+		ObscuredPrefs.SetBool("noAds", true);
+		Assert.DoesNotContain("show", AdsAction("show int"));
+	}
+}
