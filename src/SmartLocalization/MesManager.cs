@@ -488,6 +488,8 @@ namespace SmartLocalization
 		/// style sizes again.
 		/// </summary>
 		void Start(){
+			clickSound = gameObject.AddComponent<AudioSource>();
+			clickSound.clip = clickClip;
 			SetFontSize();
 			GetMany();
 			GetSettings();
@@ -1251,7 +1253,16 @@ namespace SmartLocalization
 				} 
 			}
 		}
+		public AudioClip clickClip;
+		AudioSource clickSound;
 		void SoundPlay(string i,bool j){
+			switch(i){
+				case "click":
+					if(sound){
+						clickSound.Play();
+					}
+				break;
+			}
 		}
 	}
 }
