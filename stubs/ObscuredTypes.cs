@@ -40,7 +40,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator ObscuredBool(bool value) => new ObscuredBool(value);
 		public static implicit operator bool(ObscuredBool value) => (value.hidden ^ value.key) != 0;
-		public override string ToString() => ((bool)this).ToString();
 	}
 
 	public static class ObscuredPrefs

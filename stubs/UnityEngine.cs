@@ -225,7 +225,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -238,7 +237,6 @@ namespace UnityEngine
 			if (origin.y < 0f || d.y >= 0f)
 				return false;
 			hitInfo.distance = origin.y / -d.y;
-			hitInfo.point = origin + d * hitInfo.distance;
 			return true;
 		}
 	}
