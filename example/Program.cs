@@ -70,10 +70,12 @@ public class Session
 				break;
 			case "pointer":
 				var target = Find(words[2]);
-				foreach (var handler in target.GetComponents<IPointerDownHandler>().Where(h => words[1] == "down"))
-					handler.OnPointerDown(new PointerEventData());
-				foreach (var handler in target.GetComponents<IPointerUpHandler>().Where(h => words[1] == "up"))
-					handler.OnPointerUp(new PointerEventData());
+				if (words[1] == "down")
+					foreach (var handler in target.GetComponents<IPointerDownHandler>())
+						handler.OnPointerDown(new PointerEventData());
+				else
+					foreach (var handler in target.GetComponents<IPointerUpHandler>())
+						handler.OnPointerUp(new PointerEventData());
 				Frames(1);
 				break;
 			case "send":
