@@ -81,7 +81,6 @@ public static class Scenes
 		var menu = Add<menuGUI>(new GameObject("menu"));
 		menu.cars = new[] { Car("car1", 45f, 1200f, 5000f), Car("car2", 55f, 1700f, 7000f), Car("car3", 70f, 2200f, 9000f) }.Select(Engine.Prefab).ToArray();
 		menu.respawn = Tagged("respawn", "Respawn").transform;
-		menu.shareTexture = new Texture2D();
 		if (!Object.FindObjectOfType<AdsManager>())
 			Add<AdsManager>(new GameObject("ads"));
 		if (!Object.FindObjectOfType<Pusharing>())

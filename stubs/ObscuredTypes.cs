@@ -54,11 +54,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			: new Dictionary<string, string>();
 
 		public static bool HasKey(string key) => Prefs.ContainsKey(key);
-		public static int GetInt(string key, int defaultValue = 0) => Prefs.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
+		public static int GetInt(string key) => Prefs.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : 0;
 		public static void SetInt(string key, int value) => Prefs[key] = value.ToString();
-		public static bool GetBool(string key, bool defaultValue = false) => Prefs.TryGetValue(key, out var v) ? v == "1" : defaultValue;
+		public static bool GetBool(string key) => Prefs.TryGetValue(key, out var v) && v == "1";
 		public static void SetBool(string key, bool value) => Prefs[key] = value ? "1" : "0";
-		public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out var v) ? v : defaultValue;
+		public static string GetString(string key) => Prefs.TryGetValue(key, out var v) ? v : "";
 		public static void SetString(string key, string value) => Prefs[key] = value;
 		public static void Save() => File.WriteAllLines(FilePath, Prefs.Select(p => p.Key + "=" + p.Value));
 		/// <summary> Forgets every key and removes the file: a first start. </summary>

@@ -25,7 +25,7 @@ namespace SmartLocalization
 		{
 			string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Language." + languageCode + ".txt");
 			if (File.Exists(path))
-				texts = File.ReadAllLines(path).Where(l => l.Contains('=')).ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1).Replace("\\n", "\n"));
+				texts = File.ReadAllLines(path).Where(l => l.Contains('=')).ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1));
 		}
 
 		public string GetTextValue(string key) => texts.TryGetValue(key, out var text) ? text : null;

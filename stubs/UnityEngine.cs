@@ -46,7 +46,6 @@ namespace UnityEngine
 			components.Add(c);
 		}
 
-		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value)
 		{
@@ -77,7 +76,7 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		bool enabledSelf = true;
-		internal bool on, awake, started;
+		internal bool on, started;
 		internal List<IEnumerator> coroutines = new List<IEnumerator>();
 		public bool enabled
 		{
@@ -95,9 +94,9 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
-		public Coroutine StartCoroutine(IEnumerator routine)
+		public Coroutine StartCoroutine(string methodName)
 		{
+			var routine = (IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null);
 			if (routine.MoveNext())
 				coroutines.Add(routine);
 			return new Coroutine();
@@ -196,7 +195,7 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1f;
-		public static float time { get; internal set; }
+		internal static float time;
 	}
 
 	public static class Screen
@@ -389,11 +388,6 @@ namespace UnityEngine
 				if (on == b.on)
 					continue;
 				b.on = on;
-				if (on && !b.awake)
-				{
-					b.awake = true;
-					Call(b, "Awake");
-				}
 				Call(b, on ? "OnEnable" : "OnDisable");
 			}
 			foreach (var child in g.transform.children.ToList())
@@ -526,7 +520,7 @@ namespace UnityEngine
 				var cc = c.Copy();
 				if (cc is Behaviour b)
 				{
-					b.on = b.awake = b.started = false;
+					b.on = b.started = false;
 					b.coroutines = new List<IEnumerator>();
 				}
 				g.Attach(cc);

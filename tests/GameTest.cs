@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using CodeStage.AntiCheat.ObscuredTypes;
 using InAppBilling;
@@ -61,10 +60,4 @@ public abstract class GameTest
 				return (T)f.GetValue(target);
 		throw new MissingFieldException(name);
 	}
-
-	protected static void SetField(object target, string name, object value) =>
-		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-
-	/// <summary> The buttons the last frame drew, by text or style. </summary>
-	protected static bool Shows(string textOrStyle) => Engine.Drawn.Any(i => i.Text == textOrStyle || i.Style == textOrStyle);
 }

@@ -105,6 +105,7 @@ public class MenuTests : GameTest
 	public void UpgradesCostLevelPlusOneThousandAreSavedPerCarAndStopAtMax()
 	{
 		ObscuredPrefs.SetInt("Many", 6000);
+		ObscuredPrefs.SetBool("carOpen2", true);
 		Run("frames 1", "click PLAY NOW");
 		string upgrades = Run("click UPGRADE");
 		Assert.Contains("Box \"SPEED +10%\"", upgrades);
@@ -118,9 +119,11 @@ public class MenuTests : GameTest
 		Run("click SPEED +10%", "click SPEED +10%");
 		Assert.Equal(0, ObscuredPrefs.GetInt("Many"));
 		Assert.Contains("Box \"SPEED MAX\"", Run("click SPEED +10%"));
-		Assert.Equal(0, ObscuredPrefs.GetInt("carSpeed2"));
 		Assert.Contains("Box \"NOT ENOUGH COINS\"", Run("click BODY"));
 		Assert.Equal(0, ObscuredPrefs.GetInt("carKorpus1"));
+		ObscuredPrefs.SetInt("Many", 1000);
+		Run("click NO", "click stlRightButton", "click UPGRADE", "click SPEED +10%");
+		Assert.Equal((0, 1, 3), (ObscuredPrefs.GetInt("Many"), ObscuredPrefs.GetInt("carSpeed2"), ObscuredPrefs.GetInt("carSpeed1")));
 	}
 
 	[Fact]

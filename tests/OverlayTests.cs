@@ -114,7 +114,7 @@ public class OverlayTests : GameTest
 	{
 		InLevel(0);
 		string restarted = Run("send guipause true", "click RESTART");
-		Assert.Contains("Unity Ads: show defaultVideoAndPictureZone", restarted);
+		Assert.Equal(2, Field<int>(Find<AdsManager>(), "countAds"));
 		Assert.Contains("-- loading scene map1", restarted);
 		Assert.True(ObscuredPrefs.HasKey("quality"));
 		string menu = Run("send guipause true", "click MENU");

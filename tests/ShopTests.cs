@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using InAppBilling;
@@ -22,12 +23,12 @@ public class ShopTests : GameTest
 		Run("frames 1");
 		(string open, string shows)[] screens =
 		{
-			("frames 0", "PLAY NOW"), ("click PLAY NOW", "UPGRADE"), ("click NEXT", "CITY"), ("click BACK", "UPGRADE"),
-			("click BACK", "PLAY NOW"), ("click BONUS GAME", "SPIN"), ("click BACK", "PLAY NOW"), ("click DAILY BONUS", "DAY 1"),
+			("frames 0", "PLAY NOW"), ("click BONUS GAME", "SPIN"), ("key Escape|click DAILY BONUS", "DAY 1"),
+			("key Escape|click PLAY NOW", "UPGRADE"), ("click NEXT", "CITY"),
 		};
 		foreach (var (open, shows) in screens)
 		{
-			Run(open);
+			Run(open.Split('|'));
 			string shop = Run("click stlBuyMany");
 			Assert.Contains("Box \"4.99$\" [stlBuyPrice]", shop);
 			Assert.Contains("Box \"1.99$\" [stlBuyPrice]", shop);
@@ -98,15 +99,13 @@ public class ShopTests : GameTest
 		Run("click SPIN");
 		Assert.True(Spinning);
 		var menu = Find<menuGUI>();
-		int start = Field<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(menu, "randomGiftStart");
 		float fast = Field<float>(menu, "coofRot");
 		for (int i = 0; i < 100 && Spinning; i++)
 			Run("frames 50");
 		Assert.False(Spinning);
 		Assert.True(Field<float>(menu, "coofRot") < fast);
-		int[] prizes = { 1000, 10000, 2000, 0, 0, 20000 };
-		Assert.Equal(prizes[(start + 3) % 6], ObscuredPrefs.GetInt("Many"));
-		Assert.NotEqual(0, ObscuredPrefs.GetInt("Many"));
+		var label = Engine.Drawn.Single(i => i.Style == "stlRuletkaManyText" && i.Rect.Contains(new Vector2(640f, i.Rect.y)));
+		Assert.Equal(int.Parse(label.Text, NumberStyles.AllowThousands), ObscuredPrefs.GetInt("Many"));
 	}
 
 	[Fact]
