@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// A run of the game: builds scene "load" and takes the player's commands, one a line, answering each
@@ -123,7 +124,7 @@ public class Session
 		messenger.GetMethod("Broadcast").Invoke(null, new object[] { message }.Concat(values).ToArray());
 	}
 
-	/// <summary> What the last frame drew, the dashboard's labels, the main camera and the pedals. </summary>
+	/// <summary> What the last frame drew, the dashboard's labels, the camera that renders, what is applied and the pedals. </summary>
 	static IEnumerable<string> Screen()
 	{
 		yield return $"== scene {Application.loadedLevelName}, time scale {Time.timeScale} ==";
@@ -131,9 +132,13 @@ public class Session
 			yield return $"{item.Kind} \"{item.Text}\" [{item.Style}] ({item.Rect.x:0},{item.Rect.y:0} {item.Rect.width:0}x{item.Rect.height:0})";
 		foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
 			yield return $"Text {text.gameObject.name}: {text.text}";
-		var camera = GameObject.FindGameObjectWithTag("MainCamera");
+		var camera = UnityEngine.Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled);
 		if (camera)
-			yield return $"Camera {camera.transform.position} angles {camera.transform.eulerAngles} fov {camera.GetComponent<Camera>().fieldOfView:0.0}";
+			yield return $"Camera {camera.gameObject.name} {camera.transform.position} angles {camera.transform.eulerAngles} fov {camera.fieldOfView:0.0}";
+		var muted = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.mute).Select(a => a.gameObject.name).DefaultIfEmpty("none");
+		yield return $"Applied: shadows {GameObject.FindGameObjectWithTag("dl").GetComponent<Light>().shadows}, bloom {(UnityEngine.Object.FindObjectOfType<BloomOptimized>().enabled ? "on" : "off")}, "
+			+ $"quality {QualitySettings.GetQualityLevel()}, muted {string.Join(", ", muted)}"
+			+ (UnityEngine.Object.FindObjectOfType<SmartLocalization.MesManager>() ? ", walker " + (GameObject.FindGameObjectWithTag("fpc") ? "shown" : "hidden") : "");
 		foreach (var pedal in UnityEngine.Object.FindObjectsOfType<RCCUIController>())
 			yield return $"Pedal {pedal.gameObject.name}: input {pedal.input:0.00}";
 		if (Engine.QuitRequested)

@@ -178,8 +178,14 @@ namespace UnityEngine
 		public float minDistance, volume = 1f, spatialBlend;
 		public AudioClip clip;
 		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play() => Sound(true);
+		public void Stop() => Sound(false);
+
+		void Sound(bool play)
+		{
+			isPlaying = play;
+			Debug.Log("Sound: " + (play ? "play " : "stop ") + clip?.name);
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
