@@ -43,6 +43,7 @@ public class AdsManager : MonoBehaviour
                 break;
             
             case "load":
+                LoadInterstitialAd();
                 break;
             
             case "show video":                           // Показ обычного видео
@@ -142,7 +143,8 @@ public class AdsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only a finished video grants the reward. Skips are counted, and any other result is ignored.
+    /// Only a finished video grants the reward, and skips are counted. Whatever the result, the
+    /// place is cleared, so it never carries over to the next video.
     /// </summary>
     private void ShowAdsResults(ShowResult result)
     {
@@ -162,13 +164,13 @@ public class AdsManager : MonoBehaviour
             else
                 // убрать баннер "отправить в гараж" и перенести машину
                 Messenger.Broadcast("ididSowVideo");
-            place = string.Empty;
         }
         else if (result == ShowResult.Skipped)
         {
             AdSkippedEvent.Invoke();
             skippedCounter++;
         }
+        place = string.Empty;
     }
     /// <summary>
     /// Must be set before the rewarded video finishes, or the reward goes to the garage branch.

@@ -27,10 +27,10 @@ public class Pusharing : MonoBehaviour
         DontDestroyOnLoad(this);
     }
 
-    /// <summary> Price text of the menu's cards: 1 is all cars, 2 is no ads. </summary>
+    /// <summary> Price text of the menu's cards, as the store gives it: 1 is all cars, 2 is no ads. </summary>
     public string GetPrice(int card)
     {
-        return card == 1 ? "4.99$" : "1.99$";
+        return Store.Price(card == 1 ? "allcars" : "noads");
     }
 
     public void purchaseAllCar()

@@ -1,6 +1,7 @@
 // Plain stand-ins for the Android native plugin's ad and device parts (AdMob interstitials, the rate-us
 // dialog, the store page): ad and device services that are not rebuilt. An interstitial load completes
-// at once; a show logs; the rate dialog logs its texts and completes with the player's answer.
+// at once; a show shows only a loaded interstitial, once; the rate dialog logs its texts and completes
+// with the player's answer.
 using System;
 using UnityEngine;
 
@@ -21,10 +22,23 @@ public class AndroidAdMob
 	public void SetGender(GoogleGender gender) { }
 	public void SetBirthday(int year, AndroidMonth month, int day) { }
 	public void TagForChildDirectedTreatment(bool tag) { }
-	public void LoadInterstitialAd() => OnInterstitialLoaded();
+	bool loaded;
+
+	public void LoadInterstitialAd()
+	{
+		loaded = true;
+		Debug.Log("AdMob: interstitial loaded");
+		OnInterstitialLoaded();
+	}
+
 	public void StartInterstitialAd() => ShowInterstitialAd();
+
+	/// <summary> Shows the loaded interstitial; with none loaded, nothing is shown. </summary>
 	public void ShowInterstitialAd()
 	{
+		if (!loaded)
+			return;
+		loaded = false;
 		Debug.Log("AdMob: show interstitial");
 		OnInterstitialOpened();
 	}

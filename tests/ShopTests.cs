@@ -20,6 +20,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheTopBarOpensTheCoinShopFromEachScreenAndItsBackReturnsThere()
 	{
+		Store.Prices["allcars"] = "3.49$";
 		Run("frames 1");
 		(string open, string shows)[] screens =
 		{
@@ -30,10 +31,11 @@ public class ShopTests : GameTest
 		{
 			Run(open.Split('|'));
 			string shop = Run("click stlBuyMany");
-			Assert.Contains("Box \"4.99$\" [stlBuyPrice]", shop);
+			Assert.Contains("Box \"3.49$\" [stlBuyPrice]", shop);
 			Assert.Contains("Box \"1.99$\" [stlBuyPrice]", shop);
 			Assert.Contains("\"" + shows + "\"", Run("click stlBuyManyBack"));
 		}
+		Store.Prices["allcars"] = "4.99$";
 	}
 
 	[Fact]
@@ -69,51 +71,53 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void FreeCoinsPayOnlyForAFinishedVideo()
+	public void FreeCoinsPayOnlyForAFinishedVideoAndASkippedSpinLeavesNothingForIt()
 	{
 		ObscuredPrefs.SetInt("Many", 500);
-		Run("frames 1");
+		Run("frames 1", "click BONUS GAME");
 		var ads = Find<AdsManager>();
 		int finished = 0, skipped = 0;
 		ads.AdFinishedEvent.AddListener(() => finished++);
 		ads.AdSkippedEvent.AddListener(() => skipped++);
+		Assert.Contains("rewardedVideoZone Skipped", Run("skip", "click SPIN"));
+		Assert.False(Spinning);
 		Run("click stlBuyMany");
 		Assert.Contains("Box \"2500\" [stlMany]", Run("click FREE COINS"));
 		Assert.Equal(1, finished);
 		Assert.Contains("rewardedVideoZone Skipped", Run("skip", "click FREE COINS"));
 		Assert.Equal(2500, ObscuredPrefs.GetInt("Many"));
-		Assert.Equal((1, 1), (ads.finishedCounter, ads.skippedCounter));
-		Assert.Equal(1, skipped);
+		Assert.Equal((1, 2), (ads.finishedCounter, ads.skippedCounter));
+		Assert.Equal(2, skipped);
 	}
 
 	[Fact]
-	public void SpinPlaysAVideoThenTheRouletteTurnsSlowsStopsAndPaysItsPrize()
+	public void SpinPlaysAVideoThenTheRouletteTurnsWithItsSoundSlowsStopsAndPaysItsPrize()
 	{
 		ObscuredPrefs.SetInt("Many", 0);
 		Random.InitState(9);
 		Run("frames 1", "click BONUS GAME");
 		Assert.Contains("Store: 3tickets unpaid", Run("click stlEmpty"));
-		Assert.Contains("rewardedVideoZone Skipped", Run("skip", "click SPIN"));
-		Assert.False(Spinning);
-
-		Run("click SPIN");
+		Assert.Contains("Sound: play rotClip", Run("click SPIN"));
 		Assert.True(Spinning);
 		var menu = Find<menuGUI>();
 		float fast = Field<float>(menu, "coofRot");
+		string log = string.Empty;
 		for (int i = 0; i < 100 && Spinning; i++)
-			Run("frames 50");
+			log += Run("frames 50");
 		Assert.False(Spinning);
+		Assert.Contains("Sound: stop rotClip\nSound: play winClip", log);
 		Assert.True(Field<float>(menu, "coofRot") < fast);
 		var label = Engine.Drawn.Single(i => i.Style == "stlRuletkaManyText" && i.Rect.Contains(new Vector2(640f, i.Rect.y)));
 		Assert.Equal(int.Parse(label.Text, NumberStyles.AllowThousands), ObscuredPrefs.GetInt("Many"));
 	}
 
 	[Fact]
-	public void InterstitialsRotateAdMobOnTheSecondOfEveryThreeAndNoneWithNoAds()
+	public void InterstitialsRotateAdMobOnTheSecondOfEveryThreeEachAfterALoadAndNoneWithNoAds()
 	{
 		Run("frames 1");
-		string[] shown = Enumerable.Range(0, 4).Select(_ => AdsAction("show int")).Select(log => log.Contains("AdMob: show interstitial") ? "AdMob" : log.Contains("Unity Ads: show defaultVideoAndPictureZone") ? "Unity" : "none").ToArray();
-		Assert.Equal(new[] { "Unity", "AdMob", "Unity", "Unity" }, shown);
+		string[] actions = { "show int", "show int", "show int", "show int", "show int", "load", "show int", "show int", "show int" };
+		string[] shown = actions.Select(AdsAction).Select(log => log.Contains("AdMob: show interstitial") ? "AdMob" : log.Contains("Unity Ads: show defaultVideoAndPictureZone") ? "Unity" : "none").ToArray();
+		Assert.Equal(new[] { "Unity", "AdMob", "Unity", "Unity", "none", "none", "Unity", "Unity", "AdMob" }, shown);
 		ObscuredPrefs.SetBool("noAds", true);
 		Assert.DoesNotContain("show", AdsAction("show int"));
 	}

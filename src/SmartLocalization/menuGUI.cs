@@ -1291,6 +1291,7 @@ namespace SmartLocalization
 			randomGift = UnityEngine.Random.Range(30, 50);
 			randomGiftStart = randomGift;
 			coofRot = coofRotStart;
+			SoundPlay("rotRolutka", true);
 			w1 = 0;
 			w2 = Screen.width * 0.2f;
 			w3 = Screen.width * 0.4f;
@@ -1578,6 +1579,8 @@ namespace SmartLocalization
 				}
 				if(randomGift == 0){
 					rotRoulete = false;
+					SoundPlay("rotRolutka", false);
+					SoundPlay("win", true);
 					GetGift();
 				}
 			}
