@@ -71,6 +71,11 @@ public class Session
 				break;
 			case "pointer":
 				var target = Find(words[2]);
+				if (!target)
+				{
+					lines.Add("no pedal " + words[2]);
+					break;
+				}
 				if (words[1] == "down")
 					foreach (var handler in target.GetComponents<IPointerDownHandler>())
 						handler.OnPointerDown(new PointerEventData());

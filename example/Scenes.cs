@@ -99,9 +99,11 @@ public static class Scenes
 		car.transform.position = new Vector3(0f, 0.5f, 0f);
 		Messenger<GameObject>.Broadcast("choseCar", car);
 		Tagged("fpc", "fpc");
-		Add<RCCUIController>(new GameObject("gas"));
+		var controller = car.GetComponent<RCCCarControllerV2>();
+		controller.gasPedal = Add<RCCUIController>(new GameObject("gas"));
+		controller.brakePedal = Add<RCCUIController>(new GameObject("brake"));
 		var dashboard = new GameObject("dashboard");
-		dashboard.AddComponent<RCCDashboardInputs>();
+		controller.dashboard = dashboard.AddComponent<RCCDashboardInputs>();
 		var display = dashboard.AddComponent<RCCUIDashboardDisplay>();
 		display.RPMLabel = Label(dashboard, "RPM");
 		display.KMHLabel = Label(dashboard, "KMH");

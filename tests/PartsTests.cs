@@ -9,7 +9,7 @@ public class PartsTests : GameTest
 	void InLevel() => Run("frames 1", "click PLAY NOW", "click NEXT", "click CITY");
 
 	[Fact]
-	public void TheChaseCameraStandsBehindTheCarAndWidensItsViewWithSpeed()
+	public void TheChaseCameraFollowsTheDrivenCarAndWidensItsViewWithSpeed()
 	{
 		InLevel();
 		Run("frames 300");
@@ -18,10 +18,11 @@ public class PartsTests : GameTest
 		Assert.Equal(1.5f + 5f, Camera.position.y, 1);
 		Assert.Equal(50f, Find<CarCamera>().GetComponent<Camera>().fieldOfView, 2);
 
-		Car.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 25f);
-		Run("frames 1");
-		Assert.Equal(60f, Find<CarCamera>().GetComponent<Camera>().fieldOfView, 2);
-		Car.GetComponent<Rigidbody>().velocity = new Vector3(10f, 0f, 60f);
+		Run("pointer down gas", "frames 150");
+		Assert.True(Car.transform.position.z > 20f);
+		Assert.Equal(Car.transform.position.z - 10f, Camera.position.z, 2);
+		Assert.Equal(50f + 20f * 60f / 3.6f * 3f / 150f, Find<CarCamera>().GetComponent<Camera>().fieldOfView, 2);
+		Car.GetComponent<Rigidbody>().velocity = new Vector3(60f, 0f, 0f);
 		Run("frames 300");
 		Assert.Equal(70f, Find<CarCamera>().GetComponent<Camera>().fieldOfView, 2);
 		Assert.Equal(10f, Camera.eulerAngles.z, 1);
@@ -70,16 +71,18 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void TheDashboardShowsRpmSpeedAndGearOrReverse()
+	public void TheDashboardShowsTheDrivenCarsRpmSpeedAndGearOrReverse()
 	{
 		InLevel();
-		var inputs = Find<RCCDashboardInputs>();
-		(inputs.RPM, inputs.KMH, inputs.Gear) = (2500.4f, 88.6f, 2f);
-		string screen = Run("frames 1");
-		Assert.Contains("Text RPM: 2500", screen);
-		Assert.Contains("Text KMH: 89", screen);
-		Assert.Contains("Text Gear: 3", screen);
-		inputs.Gear = -1f;
-		Assert.Contains("Text Gear: R", Run("frames 1"));
+		Assert.Contains("Text RPM: 800", Run("frames 1"));
+		string driving = Run("pointer down gas", "frames 30");
+		float kmh = Car.GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
+		Assert.Contains("Text KMH: " + kmh.ToString("0"), driving);
+		Assert.Contains("Text Gear: " + ((int)(kmh / 12f) + 1), driving);
+		string top = Run("frames 150");
+		Assert.Contains("Text RPM: 7000", top);
+		Assert.Contains("Text KMH: 60", top);
+		Assert.Contains("Text Gear: 5", top);
+		Assert.Contains("Text Gear: R", Run("pointer up gas", "pointer down brake", "frames 200"));
 	}
 }
