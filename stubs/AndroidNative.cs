@@ -16,13 +16,13 @@ public class AndroidAdMob
 	public static AndroidAdMob Client { get; } = new AndroidAdMob();
 	public Action OnInterstitialLoaded = delegate { };
 	public Action OnInterstitialOpened = delegate { };
+	bool loaded;
 
 	public void Init(string adUnitId) { }
 	public void SetInterstisialsUnitID(string adUnitId) { }
 	public void SetGender(GoogleGender gender) { }
 	public void SetBirthday(int year, AndroidMonth month, int day) { }
 	public void TagForChildDirectedTreatment(bool tag) { }
-	bool loaded;
 
 	public void LoadInterstitialAd()
 	{
