@@ -5,6 +5,7 @@ public class PartsTests : GameTest
 {
 	static Transform Camera => GameObject.FindGameObjectWithTag("MainCamera").transform;
 	static GameObject Car => GameObject.FindGameObjectWithTag("car");
+	static float FieldOfView => Find<CarCamera>().GetComponent<Camera>().fieldOfView;
 
 	void InLevel() => Run("frames 1", "click PLAY NOW", "click NEXT", "click CITY");
 
@@ -16,15 +17,15 @@ public class PartsTests : GameTest
 		Assert.Equal(0f, Camera.position.x, 2);
 		Assert.Equal(-10f, Camera.position.z, 2);
 		Assert.Equal(1.5f + 5f, Camera.position.y, 1);
-		Assert.Equal(50f, Find<CarCamera>().GetComponent<Camera>().fieldOfView, 2);
+		Assert.Equal(50f, FieldOfView, 2);
 
 		Run("pointer down gas", "frames 150");
 		Assert.True(Car.transform.position.z > 20f);
 		Assert.Equal(Car.transform.position.z - 10f, Camera.position.z, 2);
-		Assert.Equal(50f + 20f * 60f / 3.6f * 3f / 150f, Find<CarCamera>().GetComponent<Camera>().fieldOfView, 2);
+		Assert.Equal(50f + 20f * 60f / 3.6f * 3f / 150f, FieldOfView, 2);
 		Car.GetComponent<Rigidbody>().velocity = new Vector3(60f, 0f, 0f);
 		Run("frames 300");
-		Assert.Equal(70f, Find<CarCamera>().GetComponent<Camera>().fieldOfView, 2);
+		Assert.Equal(70f, FieldOfView, 2);
 		Assert.Equal(10f, Camera.eulerAngles.z, 1);
 	}
 
