@@ -19,6 +19,7 @@ public class AdsManager : MonoBehaviour
     public int skippedCounter;
     private bool IsInterstisialsAdReady;    // готов ли Interstisials
     string place;
+    private bool startAdShown;
 
     /// <summary>
     /// The listener is tied to enable and disable, so a disabled manager gets no adsAction messages
@@ -52,7 +53,7 @@ public class AdsManager : MonoBehaviour
                 break;
             
             case "can show video":                       // Испускается сообщение о том, что Видео можно запускать
-                Messenger<bool>.Broadcast("videoReady", true);
+                Messenger<bool>.Broadcast("videoReady", Advertisement.IsReady());
                 break;
         }
     }
@@ -69,11 +70,16 @@ public class AdsManager : MonoBehaviour
             Advertisement.Initialize(AdGameId, false);
     }
 
+    /// <summary>
+    /// Once Unity Ads is first ready, one interstitial is shown through the rotation and the no-ads
+    /// setting of ShowAds.
+    /// </summary>
     private void Update()
     {
-        if (Advertisement.IsReady())
+        if (!startAdShown && Advertisement.IsReady())
         {
-            Advertisement.Show("defaultVideoAndPictureZone");
+            startAdShown = true;
+            ShowAds();
         }
     }
 
@@ -207,11 +213,13 @@ public class AdsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This event is called when the Interstitial is opened.
+    /// This event is called when the Interstitial is opened. The shown ad is used up, so the next
+    /// one is loaded at once for a later show.
     /// </summary>
     private void OnInterstisialsOpen()
     {
         IsInterstisialsAdReady = false;
+        LoadInterstitialAd();
     }
     /// AndroidAdMob-Master конец ****************************************
 }

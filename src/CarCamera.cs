@@ -56,8 +56,9 @@ public class CarCamera : MonoBehaviour
     {
         if (!playerCar)
             return;
-        // Refetches the body and pivot when the followed car changes its Rigidbody.
-        if (playerRigid != playerCar.GetComponent<Rigidbody>())
+        // Refetches the body and pivot when the followed car changes its Rigidbody, or when no
+        // pivot was fetched yet (a car set in the inspector).
+        if (playerRigid != playerCar.GetComponent<Rigidbody>() || !pointRot)
         {
             playerRigid = playerCar.GetComponent<Rigidbody>();
             pointRot = playerCar.GetComponent<RCCCarControllerV2>().camRot;

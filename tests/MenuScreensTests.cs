@@ -22,6 +22,7 @@ public class MenuScreensTests : GameTest
 		Run("frames 1", "click stlSetting");
 		foreach (float y in new[] { 136f, 280f, 424f, 568f })
 			ClickAt(546f, y);
+		Assert.False(Field<AudioSource>(Menu, "musicSound").isPlaying);
 		Assert.Contains("Button \"TILT\"", Run("click ARROWS"));
 		Run("click TILT");
 		Assert.Contains("Button \"ARROWS\"", Run("click WHEEL"));
@@ -39,6 +40,12 @@ public class MenuScreensTests : GameTest
 		Assert.Equal(LightShadows.Hard, GameObject.FindGameObjectWithTag("dl").GetComponent<Light>().shadows);
 		Assert.False(Find<BloomOptimized>().enabled);
 		Assert.All(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => Assert.True(a.mute));
+
+		Run("click stlSetting");
+		ClickAt(546f, 424f);
+		Run("key Escape");
+		Assert.False(ObscuredPrefs.GetBool("shadows"));
+		Assert.Equal(LightShadows.None, GameObject.FindGameObjectWithTag("dl").GetComponent<Light>().shadows);
 	}
 
 	[Fact]

@@ -114,7 +114,7 @@ public class OverlayTests : GameTest
 	{
 		InLevel(0);
 		string restarted = Run("send guipause true", "click RESTART");
-		Assert.Equal(2, Field<int>(Find<AdsManager>(), "countAds"));
+		Assert.Equal(3, Field<int>(Find<AdsManager>(), "countAds"));
 		Assert.Contains("-- loading scene map1", restarted);
 		Assert.True(ObscuredPrefs.HasKey("quality"));
 		string menu = Run("send guipause true", "click MENU");
@@ -137,10 +137,10 @@ public class OverlayTests : GameTest
 		Assert.Contains("Store: 75k unpaid", Run("click 75,000"));
 		Assert.True(ClickSounds);
 		Assert.Contains("Box \"RACE TO THE POINT\"", Run("click stlBackBuyMany"));
-		Run("click START", "send resultJob 0 false 1", "click CONTINUE", "send guipause true", "click stlBuyMany");
+		Run("click START", "send resultJob 0 true 0", "click CONTINUE", "send guipause true", "click stlBuyMany");
 		Run("click FREE COINS");
 		Assert.Contains("rewardedVideoZone Finished", Run("click WATCH VIDEO"));
-		Assert.Equal(2000, ObscuredPrefs.GetInt("Many"));
+		Assert.Equal(3000 + 2000, ObscuredPrefs.GetInt("Many"));
 		Assert.Contains("Box \"MUSIC\"", Run("click stlBackBuyMany"));
 	}
 

@@ -112,12 +112,13 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void InterstitialsRotateAdMobOnTheSecondOfEveryThreeEachAfterALoadAndNoneWithNoAds()
+	public void OneStartAdThenInterstitialsRotateAdMobOnTheSecondOfEveryThreeEachReloadedAndNoneWithNoAds()
 	{
-		Run("frames 1");
-		string[] actions = { "show int", "show int", "show int", "show int", "show int", "load", "show int", "show int", "show int" };
-		string[] shown = actions.Select(AdsAction).Select(log => log.Contains("AdMob: show interstitial") ? "AdMob" : log.Contains("Unity Ads: show defaultVideoAndPictureZone") ? "Unity" : "none").ToArray();
-		Assert.Equal(new[] { "Unity", "AdMob", "Unity", "Unity", "none", "none", "Unity", "Unity", "AdMob" }, shown);
+		Assert.Contains("Unity Ads: show defaultVideoAndPictureZone", Run("frames 1"));
+		Assert.DoesNotContain("Unity Ads", Run("frames 5"));
+		string[] actions = { "show int", "show int", "show int", "show int", "load", "show int", "show int", "show int" };
+		string[] shown = actions.Select(AdsAction).Select(log => log.Contains("AdMob: show interstitial") ? "AdMob" : log.Contains("Unity Ads: show defaultVideoAndPictureZone") ? "Unity" : log.Contains("AdMob: interstitial loaded") ? "loaded" : "none").ToArray();
+		Assert.Equal(new[] { "AdMob", "Unity", "Unity", "AdMob", "loaded", "Unity", "Unity", "AdMob" }, shown);
 		ObscuredPrefs.SetBool("noAds", true);
 		Assert.DoesNotContain("show", AdsAction("show int"));
 	}

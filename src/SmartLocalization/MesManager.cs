@@ -68,6 +68,7 @@ namespace SmartLocalization
 		public GUIStyle stlFreeManyLogo;
 		public GUIStyle stlSettingName;
 		private bool win = false;
+		private bool videoX2 = false;
 		private bool UnityAdsReady = false;
 		private bool ChartBoostReady = false;
 		private bool AdmobAdsReady = false;
@@ -307,14 +308,13 @@ namespace SmartLocalization
 			// such as anti-aliasing.
 			QualitySettings.SetQualityLevel(x,false);
 			
-			// FindGameObjectWithTag returns one object. Only that light is updated here, unlike
-			// GetSettings, which loops over every "dl" light. With no tagged object this line
-			// throws.
-			Light dlight = GameObject.FindGameObjectWithTag("dl").GetComponent<Light>(); 
+			foreach(GameObject dl in GameObject.FindGameObjectsWithTag("dl")){
+			Light dlight = dl.GetComponent<Light>(); 
 			if(shadows){
 				dlight.shadows = LightShadows.Hard;
 			}else{
 				dlight.shadows = LightShadows.None;
+			}
 			}
 			UnityStandardAssets.ImageEffects.BloomOptimized[] camers = FindObjectsOfType <UnityStandardAssets.ImageEffects.BloomOptimized>();
 			foreach(UnityStandardAssets.ImageEffects.BloomOptimized i in camers){
@@ -344,23 +344,24 @@ namespace SmartLocalization
 		}
 		
 		/// <summary>
-		/// Runs after a rewarded video. On a win the same reward plus bonus is credited a second
-		/// time, and only then are both values doubled for display. For example, with reward 3000
-		/// and bonus 500, 3500 more is added and the screen shows +6000, +1000 and +7000. Doubling
-		/// first would credit 7000. On a loss a flat 2000 is granted. The branch depends only on
-		/// `win` from the last result, not on which screen asked for the video.
+		/// Runs after a rewarded video. After the x2 button of a win the same reward plus bonus is
+		/// credited a second time, and only then are both values doubled for display. For example,
+		/// with reward 3000 and bonus 500, 3500 more is added and the screen shows +6000, +1000 and
+		/// +7000. Doubling first would credit 7000. Any other video, a loss's or the shop's free
+		/// coins, grants a flat 2000, which a lost result shows as its reward.
 		/// </summary>
 		void IShowedVideo(){
 			
 			
-			if(win){
+			if(win && videoX2){
 				SetMany(reward+bonus);
 				reward = reward*2;
 				bonus = bonus*2;
 			}else{
 				SetMany(2000);
-				reward = 2000;
+				if(!win) reward = 2000;
 			}
+			videoX2 = false;
 			// Reloads the balance from prefs so `many` shows what was actually stored.
 			GetMany ();
 		}
@@ -458,6 +459,7 @@ namespace SmartLocalization
 			bonus = (int)promotion;
 			resultGUI = true;
 			win = success;
+			videoX2 = false;
 			if(win == true){
 				Messenger<string>.Broadcast ("adsAction", "show int");
 				strWin = langManager.GetTextValue ("jobWin");
@@ -961,6 +963,7 @@ namespace SmartLocalization
 				if(GUI.Button(new Rect(Screen.width*0.5f - Screen.height*0.35f, Screen.height*0.9f, Screen.height*0.7f, Screen.height*0.1f), strFree, stlButtonX2))
 				{
 					canShowVideo = false;
+					videoX2 = true;
 					Messenger<string>.Broadcast ("adsAction", "show video");
 				}  
 			}

@@ -769,9 +769,11 @@ namespace SmartLocalization
 				if(music){
 					music = false;
 					stlMusic = stlOff;
+					musicSound.Stop();
 				}else{
 					music = true;
 					stlMusic = stlOn;
+					musicSound.Play();
 				}
 			}
 			if(GUI.Button(new Rect(Screen.width*0.5f - Screen.height*0.20f, Screen.height*0.32f, Screen.height*0.14f, Screen.height*0.14f), string.Empty, stlSound)) {
@@ -1462,6 +1464,7 @@ namespace SmartLocalization
 				}else if(settingsScreen){
 					settingsScreen = false;
 					startScreen = true;
+					SetSettings();
 				}else if(ruletkaScreen){
 					ruletkaScreen = false;
 					startScreen = true;
@@ -1641,6 +1644,7 @@ namespace SmartLocalization
 				}
 				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.Save ();
 			}
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.Save ();
 		}
 		
 		private void GoToBuyMany(){
