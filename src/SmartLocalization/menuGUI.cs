@@ -585,13 +585,13 @@ namespace SmartLocalization
 		}
 		
 		private void LevelScreen(){
-			if(GUI.Button(new Rect(0, Screen.height*0.9f, (float)Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
+			if(GUI.Button(new Rect(0, Screen.height*0.9f, Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
 				carScreen = true;
 				levelScreen = false;
 			}
 			GUI.Box(new Rect(Screen.width*0.14f, Screen.width*0.09f, Screen.width*0.32f, Screen.width*0.31f), string.Empty, stlBlackFon);
 			GUI.Box(new Rect(Screen.width*0.54f, Screen.width*0.09f, Screen.width*0.32f, Screen.width*0.31f), string.Empty, stlBlackFon);
-			GUI.Box(new Rect(Screen.width - Screen.height*0.70f, Screen.height*0.9f, (float)Screen.height*0.65f, Screen.height*0.1f), langManager.GetTextValue("txtChoseLevel"), stlChoseLevel);
+			GUI.Box(new Rect(Screen.width - Screen.height*0.70f, Screen.height*0.9f, Screen.height*0.65f, Screen.height*0.1f), langManager.GetTextValue("txtChoseLevel"), stlChoseLevel);
 			if(GUI.Button (new Rect (Screen.width*0.15f, Screen.width*0.10f, Screen.width*0.30f, Screen.width*0.30f), string.Empty, stlMap1Img)) {
 				nameLevel = "map1";
 				Loading();
@@ -611,7 +611,7 @@ namespace SmartLocalization
 		}
 		
 		private void StartScreen(){
-			GUI.Box(new Rect(Screen.width - Screen.height*0.85f, Screen.height*0.2f, (float)Screen.height*0.8f, Screen.height*0.4f), string.Empty, stlLogo);
+			GUI.Box(new Rect(Screen.width - Screen.height*0.85f, Screen.height*0.2f, Screen.height*0.8f, Screen.height*0.4f), string.Empty, stlLogo);
 			if(GUI.Button(new Rect(Screen.width - Screen.height*0.75f, Screen.height*0.7f, Screen.height*0.6f, Screen.height*0.15f), langManager.GetTextValue("btnPlayNow"), stlStart)) {
 				SoundPlay("click",true);
 				Messenger<int>.Broadcast("chosePoint", 2);
@@ -744,7 +744,7 @@ namespace SmartLocalization
 				SetSettings();
 				nowScreen = 5;
 			}
-			if(GUI.Button(new Rect(0, Screen.height*0.9f, (float)Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
+			if(GUI.Button(new Rect(0, Screen.height*0.9f, Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
 				startScreen = true;
 				settingsScreen = false;
 				SetSettings();
@@ -888,7 +888,7 @@ namespace SmartLocalization
 			Messenger<GameObject, bool>.Broadcast("innerCam", carNow.GetComponent<RCCCarControllerV2>().innerCamera, setAct);
 		}
 		private void CarScreen(){
-			if(GUI.Button(new Rect(0, Screen.height*0.12f, (float)Screen.height*0.5f, Screen.height*0.1f), langManager.GetTextValue("btnChoseCam"), stlChoseCam)){
+			if(GUI.Button(new Rect(0, Screen.height*0.12f, Screen.height*0.5f, Screen.height*0.1f), langManager.GetTextValue("btnChoseCam"), stlChoseCam)){
 				SetActiveCam(innerCam);
 			}
 
@@ -914,7 +914,7 @@ namespace SmartLocalization
 			}
 			
 			//------------------back-----------------------
-			if(GUI.Button(new Rect(0, Screen.height*0.9f, (float)Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
+			if(GUI.Button(new Rect(0, Screen.height*0.9f, Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
 				SetActiveCam(true);
 				SoundPlay("click",true);					
 				Messenger<int>.Broadcast("chosePoint", 1);
@@ -978,17 +978,17 @@ namespace SmartLocalization
 		}
 		private void UpgradeScreen(){
 			//--------------------------upgrade power------------------------
-			if ((int)carPowerUpgrade < 3) {
+			if (carPowerUpgrade < 3) {
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.20f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, stlUpgradeEngine);
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.18f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.05f), langManager.GetTextValue ("upgPower") + " +10% ", stlButtonUpdatePrice);
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.18f, Screen.height * 0.84f, Screen.height * 0.03f, Screen.height * 0.03f), string.Empty, stlManyImg);
-				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.14f, Screen.height * 0.83f, Screen.height * 0.23f, Screen.height * 0.05f), string.Empty + (((int)carPowerUpgrade + 1) * (int)upgradePrice), stlButtonUpdatePrice);
+				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.14f, Screen.height * 0.83f, Screen.height * 0.23f, Screen.height * 0.05f), string.Empty + ((carPowerUpgrade + 1) * upgradePrice), stlButtonUpdatePrice);
 				if (GUI.Button (new Rect (Screen.width * 0.5f - Screen.height * 0.20f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, stlEmpty)) {
 						SoundPlay ("click", true);
-						if ((int)many >= ((int)carPowerUpgrade + 1) * (int)upgradePrice) {
-								many = many - ((int)carPowerUpgrade + 1) * (int)upgradePrice;
+						if (many >= (carPowerUpgrade + 1) * upgradePrice) {
+								many = many - (carPowerUpgrade + 1) * upgradePrice;
 								carPowerUpgrade++;
-								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("carPower" + numberCar, (int)carPowerUpgrade);
+								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("carPower" + numberCar, carPowerUpgrade);
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.Save ();
 								SetCoofCar ();
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("Many", many);
@@ -1004,17 +1004,17 @@ namespace SmartLocalization
 					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.18f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.05f), langManager.GetTextValue ("upgPower") +" МАХ", stlButtonUpdatePrice);
 			}
 			//--------------------------upgrade speed------------------------
-			if ((int)carSpeedUpgrade < 3) {
+			if (carSpeedUpgrade < 3) {
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.62f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, stlUpgradeSpeed);
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.60f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.05f), langManager.GetTextValue ("upgSpeed") + " +10%", stlButtonUpdatePrice);
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.60f, Screen.height * 0.84f, Screen.height * 0.03f, Screen.height * 0.03f), string.Empty, stlManyImg);
-				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.56f, Screen.height * 0.83f, Screen.height * 0.23f, Screen.height * 0.05f), string.Empty + (((int)carSpeedUpgrade + 1) * (int)upgradePrice), stlButtonUpdatePrice);
+				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.56f, Screen.height * 0.83f, Screen.height * 0.23f, Screen.height * 0.05f), string.Empty + ((carSpeedUpgrade + 1) * upgradePrice), stlButtonUpdatePrice);
 				if (GUI.Button (new Rect (Screen.width * 0.5f - Screen.height * 0.62f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, stlEmpty)) {
 						SoundPlay ("click", true);
-						if ((int)many >= ((int)carSpeedUpgrade + 1) * (int)upgradePrice) {
-								many = many - ((int)carSpeedUpgrade + 1) * (int)upgradePrice;
+						if (many >= (carSpeedUpgrade + 1) * upgradePrice) {
+								many = many - (carSpeedUpgrade + 1) * upgradePrice;
 								carSpeedUpgrade++;
-								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("carSpeed" + numberCar, (int)carSpeedUpgrade);
+								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("carSpeed" + numberCar, carSpeedUpgrade);
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.Save ();
 								SetCoofCar ();
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("Many", many);
@@ -1030,17 +1030,17 @@ namespace SmartLocalization
 					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.60f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.05f), langManager.GetTextValue ("upgSpeed") +" MAX", stlButtonUpdatePrice);
 			}
 			//--------------------------upgrade brake------------------------
-			if ((int)carBrakeUpgrade < 3) {
+			if (carBrakeUpgrade < 3) {
 				GUI.Box (new Rect (Screen.width * 0.5f + Screen.height * 0.22f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, stlUpgradeBrake);
 				GUI.Box (new Rect (Screen.width * 0.5f + Screen.height * 0.24f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.05f), langManager.GetTextValue ("upgBrake") + " +10% ", stlButtonUpdatePrice);
 				GUI.Box (new Rect (Screen.width * 0.5f + Screen.height * 0.24f, Screen.height * 0.84f, Screen.height * 0.03f, Screen.height * 0.03f), string.Empty, stlManyImg);
-				GUI.Box (new Rect (Screen.width * 0.5f + Screen.height * 0.28f, Screen.height * 0.83f, Screen.height * 0.23f, Screen.height * 0.05f), string.Empty + (((int)carBrakeUpgrade + 1) * (int)upgradePrice), stlButtonUpdatePrice);
+				GUI.Box (new Rect (Screen.width * 0.5f + Screen.height * 0.28f, Screen.height * 0.83f, Screen.height * 0.23f, Screen.height * 0.05f), string.Empty + ((carBrakeUpgrade + 1) * upgradePrice), stlButtonUpdatePrice);
 				if (GUI.Button (new Rect (Screen.width * 0.5f + Screen.height * 0.22f, Screen.height * 0.78f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, stlEmpty)) {
 						SoundPlay ("click", true);
-						if ((int)many >= ((int)carBrakeUpgrade + 1) * (int)upgradePrice) {
-								many = many - ((int)carBrakeUpgrade + 1) * (int)upgradePrice;
+						if (many >= (carBrakeUpgrade + 1) * upgradePrice) {
+								many = many - (carBrakeUpgrade + 1) * upgradePrice;
 								carBrakeUpgrade++;
-								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("carBrake" + numberCar, (int)carBrakeUpgrade);
+								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("carBrake" + numberCar, carBrakeUpgrade);
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.Save ();
 								SetCoofCar ();
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("Many", many);
@@ -1057,17 +1057,17 @@ namespace SmartLocalization
 			}
 			
 			//--------------------------upgrade Korpus------------------------
-			if ((int)carKorpusUpgrade < 3) {
+			if (carKorpusUpgrade < 3) {
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.20f, Screen.height * 0.65f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, stlUpgradeKorpus);
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.18f, Screen.height * 0.65f, Screen.height * 0.4f, Screen.height * 0.05f), langManager.GetTextValue ("upgKorpus"), stlButtonUpdatePrice);
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.18f, Screen.height * 0.71f, Screen.height * 0.03f, Screen.height * 0.03f), string.Empty, stlManyImg);
-				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.14f, Screen.height * 0.7f, Screen.height * 0.23f, Screen.height * 0.05f), string.Empty + (((int)carKorpusUpgrade + 1) * (int)upgradePrice), stlButtonUpdatePrice);
+				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.14f, Screen.height * 0.7f, Screen.height * 0.23f, Screen.height * 0.05f), string.Empty + ((carKorpusUpgrade + 1) * upgradePrice), stlButtonUpdatePrice);
 				if (GUI.Button (new Rect (Screen.width * 0.5f - Screen.height * 0.20f, Screen.height * 0.65f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, stlEmpty)) {
 						SoundPlay ("click", true);
-						if ((int)many >= ((int)carKorpusUpgrade + 1) * (int)upgradePrice) {
-								many = many - ((int)carKorpusUpgrade + 1) * (int)upgradePrice;
+						if (many >= (carKorpusUpgrade + 1) * upgradePrice) {
+								many = many - (carKorpusUpgrade + 1) * upgradePrice;
 								carKorpusUpgrade++;
-								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("carKorpus" + numberCar, (int)carKorpusUpgrade);
+								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("carKorpus" + numberCar, carKorpusUpgrade);
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.Save ();
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("Many", many);
 								CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.Save ();
@@ -1224,7 +1224,7 @@ namespace SmartLocalization
 			}
 
 			GUI.Box(new Rect(0, Screen.height*0.08f, Screen.width, Screen.height* 0.82f), string.Empty, stlBlackFon);
-			if(GUI.Button(new Rect(0, Screen.height*0.9f, (float)Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
+			if(GUI.Button(new Rect(0, Screen.height*0.9f, Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
 				startScreen = true;
 				dailyBonusScreen = false;
 			}
@@ -1308,7 +1308,7 @@ namespace SmartLocalization
 			GUI.Box(new Rect(0, (Screen.height-Screen.width*0.2f)/2 + Screen.width*0.2f, Screen.width, Screen.height*0.05f), string.Empty, stlRouletePlane);
 			//================================back-playrotRoulete-buyTicket=========================
 			if(!rotRoulete){
-				if(GUI.Button(new Rect(0, Screen.height*0.9f, (float)Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
+				if(GUI.Button(new Rect(0, Screen.height*0.9f, Screen.height*0.35f, Screen.height*0.1f), langManager.GetTextValue("btnBack"), stlButtonBack)){
 					SoundPlay("click",true);
 					startScreen = true;
 					ruletkaScreen = false;
@@ -1730,8 +1730,8 @@ namespace SmartLocalization
 			StartCoroutine("launchLevel");   
 		}
 		private void LoadScreen(){
-			GUI.Box(new Rect(0, 0, (float)Screen.width, (float)Screen.height), string.Empty, stlBlackFon);
-			GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height*0.4f, (float) Screen.height, Screen.height*0.2f), langManager.GetTextValue("txtLoading"), stlRuletkaName);
+			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, stlBlackFon);
+			GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height*0.4f, Screen.height, Screen.height*0.2f), langManager.GetTextValue("txtLoading"), stlRuletkaName);
 		}
 		private IEnumerator launchLevel()    
 		{        
