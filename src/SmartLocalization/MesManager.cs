@@ -164,7 +164,6 @@ namespace SmartLocalization
 			if(!ObscuredPrefs.HasKey("lang")){
 				ObscuredPrefs.SetString("lang","en");
 				lang = "en";
-				var def = Application.systemLanguage.ToString();
 			}else{
 				lang = ObscuredPrefs.GetString("lang");
 			}
@@ -395,9 +394,7 @@ namespace SmartLocalization
 			if(!ObscuredPrefs.HasKey("lang")){
 				ObscuredPrefs.SetString("lang","en");
 				lang = "en";
-				// def is computed and never used. The language stays "en" until the player picks
-				// another one.
-				var def = Application.systemLanguage.ToString();
+				// The language stays "en" until the player picks another one.
 			}else{
 				lang = ObscuredPrefs.GetString("lang");
 			}

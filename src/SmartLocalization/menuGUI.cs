@@ -114,12 +114,10 @@ namespace SmartLocalization
 			DateTime timeForBonus1 = timeLastVisit + TimeSpan.FromDays(1);
 			TimeSpan timeForBonus2 = timeForBonus1 - nowTime;
 			timer1 = timeForBonus2.Hours + ":" + timeForBonus2.Minutes+ ":" + timeForBonus2.Seconds;
-			DateTime timeForBonus3 = timeForBonus1;
-			timeForBonus3 = timeForBonus1 + TimeSpan.FromDays(1);
+			DateTime timeForBonus3 = timeForBonus1 + TimeSpan.FromDays(1);
 			TimeSpan timeForBonus4 = timeForBonus3 - nowTime;
 			timer2 = timeForBonus4.Days*24 + timeForBonus4.Hours + ":" + timeForBonus4.Minutes+ ":" + timeForBonus4.Seconds;
-			DateTime timeForBonus5 = timeForBonus3;
-			timeForBonus5 = timeForBonus3 + TimeSpan.FromDays(1);
+			DateTime timeForBonus5 = timeForBonus3 + TimeSpan.FromDays(1);
 			TimeSpan timeForBonus6 = timeForBonus5 - nowTime;
 			timer3 = timeForBonus6.Days*24 + timeForBonus4.Hours + ":" + timeForBonus6.Minutes+ ":" + timeForBonus6.Seconds;
 		}
@@ -1153,8 +1151,7 @@ namespace SmartLocalization
 		}
 		void PaidCoints(){
 			float z1 = (Screen.width - Screen.width*0.90f)/4;
-			float z2 = (Screen.height*0.9f - Screen.width*0.4f)/3 + Screen.height*0.08f;
-			z2 = Screen.height*0.5f - Screen.width*0.10f;
+			float z2 = Screen.height*0.5f - Screen.width*0.10f;
 			GUI.Box(new Rect(z1, z2, Screen.width*0.3f, Screen.width*0.2f), string.Empty, stlLightFon);
 			GUI.Box(new Rect(z1+Screen.width*0.002f, z2+Screen.width*0.002f, Screen.width*0.296f, Screen.width*0.11f), string.Empty, stlBlackFon);
 			GUI.Box(new Rect(z1+Screen.width*0.002f, z2+Screen.width*0.188f, Screen.width*0.296f, Screen.width*0.01f), string.Empty, stlBlackFon);
