@@ -409,13 +409,13 @@ namespace SmartLocalization
 		/// Does nothing while the sound setting is off, so a "mute" false broadcast never unmutes
 		/// audio the player switched off.
 		/// </summary>
-		void SetMute(bool i){
+		void SetMute(bool mute){
 			if(sound){
 			AudioSource[] childs = FindObjectsOfType   <AudioSource>();
 			
 			foreach (AudioSource ch in childs)
 			{
-					ch.mute = i;
+					ch.mute = mute;
 			}
 			}
 		}
@@ -1255,8 +1255,8 @@ namespace SmartLocalization
 		}
 		public AudioClip clickClip;
 		AudioSource clickSound;
-		void SoundPlay(string i,bool j){
-			switch(i){
+		void SoundPlay(string nameSound,bool playStop){
+			switch(nameSound){
 				case "click":
 					if(sound){
 						clickSound.Play();

@@ -69,10 +69,10 @@ namespace SmartLocalization
 
 		private GameObject carNow;
 
-		void ManagerConnect (bool i, string nP)
+		void ManagerConnect (bool isConnected, string playerName)
 		{
-			connected = i;
-			namePlayer = nP;
+			connected = isConnected;
+			namePlayer = playerName;
 		}
 		
 		void InstDailyBonus(){
